@@ -107,6 +107,7 @@ public class classTarget : MonoBehaviour { //class deals with the behavior of ta
 				if ((isShot == true) || (timerTime >= timeOn)) //if target has been shot or timeOn has been exceeded
 				{
 					timerTime = 0; //reset timer
+					targetOn = false; //target is leaving the screen, so the timer waits for the next appearance
 					if (isHorizontal2 == false) //if not a 2-way target
 					{
 						StartCoroutine (fncDisappear ()); //make target disappear
@@ -165,8 +166,7 @@ public class classTarget : MonoBehaviour { //class deals with the behavior of ta
 			}
 			yield return null;
 		}
-		// targetOn goes false only once the target is fully back, and fncHeal then restarts the
-		// cycle after 1 s.
+		// Once the target is fully back, fncHeal restarts the cycle after 1 s.
 		targetOn = false; //target is no longer on the screen
 		StartCoroutine (fncHeal ()); //heal the target
 	}
@@ -249,6 +249,9 @@ public class classTarget : MonoBehaviour { //class deals with the behavior of ta
 	
 	public virtual IEnumerator fncMoveRight () //function that makes the target move to the right
 	{
+		// Setting targetOn as the move starts makes fncRandom skip starting another move on the way
+		// out, during the 3 s hold and on the return.
+		targetOn = true; //target is now on
 		// speed is in units per frame, so pathLength 3 at speed 0.03 takes 100 frames.
 		while (transform.position.x < finalPosX) //while new position has not been reached
 		{
@@ -262,9 +265,6 @@ public class classTarget : MonoBehaviour { //class deals with the behavior of ta
 			yield return null;
 		}
 		
-		// Setting targetOn at the far end makes fncRandom skip starting another move during the 3
-		// s hold and the return.
-		targetOn = true; //target is now on
 		StartCoroutine (fncHeal ());
 		yield return new WaitForSeconds(3); //wait 3 seconds
 		StartCoroutine (fncMoveLeft ()); //start movement to the left
@@ -274,10 +274,13 @@ public class classTarget : MonoBehaviour { //class deals with the behavior of ta
 	{
 		while (transform.position.x > initPosX) //while new position has not been reached
 		{
-			float newX = transform.position.x - speed; //update new X position
-			Vector3 newPos = transform.position; //get position
-			newPos.x = newX; //update X position
-			transform.position = newPos; //set the new position
+			if ((classGun.isPaused == false) && (classGun.isStoped == false)) //if game is not paused and not stopped
+			{
+				float newX = transform.position.x - speed; //update new X position
+				Vector3 newPos = transform.position; //get position
+				newPos.x = newX; //update X position
+				transform.position = newPos; //set the new position
+			}
 			yield return null;
 		}
 		

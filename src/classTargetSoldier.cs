@@ -77,6 +77,7 @@ public class classTargetSoldier : MonoBehaviour
 				if (isShot || !(timerTime < timeOn))
 				{
 					timerTime = 0;
+					targetOn = false;
 					StartCoroutine_Auto(fncDisappear());
 				}
 			}
@@ -125,6 +126,7 @@ public class classTargetSoldier : MonoBehaviour
 
 	public virtual IEnumerator fncMoveRight()
 	{
+		targetOn = true;
 		while (transform.position.x < finalPosX)
 		{
 			if (!classGun.isPaused && !classGun.isStoped)
@@ -136,7 +138,6 @@ public class classTargetSoldier : MonoBehaviour
 			}
 			yield return null;
 		}
-		targetOn = true;
 		// Plates are restored both at the far end and back at the start, so a target hit on the
 		// way out is whole again before it returns.
 		StartCoroutine_Auto(fncHeal());
@@ -146,14 +147,15 @@ public class classTargetSoldier : MonoBehaviour
 
 	public virtual IEnumerator fncMoveLeft()
 	{
-		// Unlike the outward move, this return loop does not check the pause flags, so it keeps
-		// moving while the game is paused.
 		while (transform.position.x > initPosX)
 		{
-			float x = transform.position.x - speed;
-			Vector3 position = transform.position;
-			position.x = x;
-			transform.position = position;
+			if (!classGun.isPaused && !classGun.isStoped)
+			{
+				float x = transform.position.x - speed;
+				Vector3 position = transform.position;
+				position.x = x;
+				transform.position = position;
+			}
 			yield return null;
 		}
 		targetOn = false;

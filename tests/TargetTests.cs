@@ -1,6 +1,7 @@
 // One test a job of the target scripts, each run through the stand-in's frame loop. The engine's and
 // classGun's state is static, so all tests stay in this one class, which xunit runs one test at a time.
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -29,6 +30,14 @@ public class TargetTests {
 			trace[i] = read ();
 		}
 		return trace;
+	}
+
+	private static void fncAssertSteps (float[] trace, double most) //no frame moves by more than one step of one coroutine
+	{
+		for (int i = 1; i < trace.Length; i++)
+		{
+			Assert.InRange (Math.Abs (trace[i] - trace[i - 1]), 0, most + 0.0001);
+		}
 	}
 
 	private static string fncTag (MonoBehaviour target, string plate)
@@ -98,6 +107,21 @@ public class TargetTests {
 		Assert.Equal ("Target1", fncTag (target, "Target_Metal_White")); //healed back at its start
 	}
 
+	// Out by 2 at 0.01 a frame takes 3.3 s, past at least one 2 s draw, which must start no second move.
+	[Theory]
+	[InlineData (false)]
+	[InlineData (true)]
+	public void LongSlideMovesOnlyAtItsOwnSpeed (bool isSoldier)
+	{
+		dynamic target = (isSoldier == true) ? Program.fncTarget<classTargetSoldier> ("soldier", 0, false) : fncTarget (false);
+		target.isHorizontal = true;
+		target.pathLength = 2;
+		target.speed = 0.01f;
+		float[] trace = fncTrace (() => target.transform.position.x, 30);
+		fncAssertSteps (trace, 0.01);
+		Assert.Contains (2, trace.Select (x => (float)Math.Round (x, 2))); //out to the far end
+	}
+
 	[Fact]
 	public void StaticTargetNeverMoves ()
 	{
@@ -118,6 +142,25 @@ public class TargetTests {
 		Assert.Equal (0, target.transform.position.y, 4);
 		Engine.Run (2.2f); //1 s, the 1 s wait and the rise
 		Assert.Equal (1.05f, target.transform.position.y, 4);
+	}
+
+	// Down from 6 takes 40 frames, past the next 0.3 s tick, which must start no second retreat.
+	[Theory]
+	[InlineData (false)]
+	[InlineData (true)]
+	public void ShotTargetWithALongWayDownRetreatsOnce (bool isSoldier)
+	{
+		dynamic target = (isSoldier == true) ? Program.fncTarget<classTargetSoldier> ("soldier", 0, false) : fncTarget (false);
+		target.timeWaitLower = 1;
+		target.timeWaitUpper = 1;
+		target.timeOn = 5;
+		target.pathHeight = 6;
+		Func<float> read = () => (isSoldier == true) ? target.transform.position.x : target.transform.position.y;
+		Engine.Run (2);
+		target.targetShot ();
+		float[] trace = fncTrace (read, 1.5f);
+		fncAssertSteps (trace, 0.15);
+		Assert.InRange (trace[trace.Length - 1], -0.15f, 0.01f); //back home
 	}
 
 	[Theory]
