@@ -142,9 +142,9 @@ public class classTarget : MonoBehaviour { //class deals with the behavior of ta
 		{
 			if ((classGun.isPaused == false) && (classGun.isStoped == false)) //if game is not paused and not stopped
 			{
-				float newY = transform.position.x - 0.15f; //update new X position
+				float newX = transform.position.x - 0.15f; //update new X position
 				Vector3 newPos = transform.position; //get position
-				newPos.x = newY; //update X position
+				newPos.x = newX; //update X position
 				transform.position = newPos; //set the new position
 			}
 			yield return null;
@@ -159,9 +159,9 @@ public class classTarget : MonoBehaviour { //class deals with the behavior of ta
 		{
 			if ((classGun.isPaused == false) && (classGun.isStoped == false)) //if game is not paused and not stopped
 			{
-				float newY = transform.position.x + 0.15f; //update new X position
+				float newX = transform.position.x + 0.15f; //update new X position
 				Vector3 newPos = transform.position; //get position
-				newPos.x = newY; //update X position
+				newPos.x = newX; //update X position
 				transform.position = newPos; //set the new position
 			}
 			yield return null;
@@ -181,9 +181,9 @@ public class classTarget : MonoBehaviour { //class deals with the behavior of ta
 		{
 			if ((classGun.isPaused == false) && (classGun.isStoped == false)) //if game is not paused and not stopped
 			{
-				float newY = transform.position.x + 0.15f; //update new X position
+				float newX = transform.position.x + 0.15f; //update new X position
 				Vector3 newPos = transform.position; //get position
-				newPos.x = newY; //update X position
+				newPos.x = newX; //update X position
 				transform.position = newPos; //set the new position
 			}
 			yield return null;
@@ -197,9 +197,9 @@ public class classTarget : MonoBehaviour { //class deals with the behavior of ta
 		{
 			if ((classGun.isPaused == false) && (classGun.isStoped == false)) //if game is not paused and not stopped
 			{
-				float newY = transform.position.x - 0.15f; //update new X position
+				float newX = transform.position.x - 0.15f; //update new X position
 				Vector3 newPos = transform.position; //get position
-				newPos.x = newY; //update X position
+				newPos.x = newX; //update X position
 				transform.position = newPos; //set the new position
 			}
 			yield return null;
