@@ -74,7 +74,7 @@ public class classTargetSoldier : MonoBehaviour
 				// The timer only advances while the target is up; a hit or reaching timeOn both
 				// trigger the drop, checked every 0.3 seconds, so a timeOn of 1 drops after about
 				// four ticks.
-				if (isShot || !(timerTime < timeOn))
+				if (isShot || timerTime >= timeOn)
 				{
 					timerTime = 0;
 					targetOn = false;
@@ -169,7 +169,7 @@ public class classTargetSoldier : MonoBehaviour
 			float appear = UnityEngine.Random.Range(-4f, 2f);
 			// Range(-4, 2) is positive about one time in three, so a sliding target starts roughly
 			// every six seconds when idle.
-			if (!(appear <= 0) && !targetOn)
+			if (appear > 0 && !targetOn)
 			{
 				StartCoroutine_Auto(fncMoveRight());
 			}
