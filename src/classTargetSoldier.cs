@@ -50,18 +50,18 @@ public class classTargetSoldier : MonoBehaviour
 			if (!isHorizontal)
 			{
 				handleTarget();
-				StartCoroutine_Auto(targetTimer());
+				StartCoroutine(targetTimer());
 			}
 			else
 			{
-				StartCoroutine_Auto(fncRandom());
+				StartCoroutine(fncRandom());
 			}
 		}
 	}
 
 	public virtual void handleTarget()
 	{
-		StartCoroutine_Auto(fncAppear());
+		StartCoroutine(fncAppear());
 	}
 
 	public virtual IEnumerator targetTimer()
@@ -78,7 +78,7 @@ public class classTargetSoldier : MonoBehaviour
 				{
 					timerTime = 0;
 					targetOn = false;
-					StartCoroutine_Auto(fncDisappear());
+					StartCoroutine(fncDisappear());
 				}
 			}
 			yield return new WaitForSeconds(0.3f);
@@ -121,7 +121,7 @@ public class classTargetSoldier : MonoBehaviour
 		targetOn = false;
 		// Each drop-back restores the hit plates and, for pop-up targets, queues the next
 		// appearance a second later, so the cycle repeats until the object is destroyed.
-		StartCoroutine_Auto(fncHeal());
+		StartCoroutine(fncHeal());
 	}
 
 	public virtual IEnumerator fncMoveRight()
@@ -140,9 +140,9 @@ public class classTargetSoldier : MonoBehaviour
 		}
 		// Plates are restored both at the far end and back at the start, so a target hit on the
 		// way out is whole again before it returns.
-		StartCoroutine_Auto(fncHeal());
+		StartCoroutine(fncHeal());
 		yield return new WaitForSeconds(3);
-		StartCoroutine_Auto(fncMoveLeft());
+		StartCoroutine(fncMoveLeft());
 	}
 
 	public virtual IEnumerator fncMoveLeft()
@@ -159,7 +159,7 @@ public class classTargetSoldier : MonoBehaviour
 			yield return null;
 		}
 		targetOn = false;
-		StartCoroutine_Auto(fncHeal());
+		StartCoroutine(fncHeal());
 	}
 
 	public virtual IEnumerator fncRandom()
@@ -171,7 +171,7 @@ public class classTargetSoldier : MonoBehaviour
 			// every six seconds when idle.
 			if (appear > 0 && !targetOn)
 			{
-				StartCoroutine_Auto(fncMoveRight());
+				StartCoroutine(fncMoveRight());
 			}
 			yield return new WaitForSeconds(2);
 		}

@@ -90,10 +90,5 @@ namespace UnityEngine
 		{
 			Engine.fncStartCoroutine (routine);
 		}
-
-		public void StartCoroutine_Auto (System.Collections.IEnumerator routine) //older name of StartCoroutine
-		{
-			StartCoroutine (routine);
-		}
 	}
 }
