@@ -195,8 +195,4 @@ public class classTargetSoldier : MonoBehaviour
 			handleTarget();
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }
