@@ -1,4 +1,4 @@
-// One test a job of the target scripts, each run through the stand-in's frame loop. The engine's and
+// Tests of the target scripts, each run through the stand-in's frame loop. The engine's and
 // classGun's state is static, so all tests stay in this one class, which xunit runs one test at a time.
 using System;
 using System.Linq;
